@@ -1,0 +1,3 @@
+public class AmaznIAPV2 : AndroidIAP
+{
+}

@@ -1,0 +1,12 @@
+using Export.Store;
+using Common;
+
+#if !UNITY_EDITOR && UNITY_ANDROID
+
+/// <summary>
+/// Class AndroidGARTARO.
+/// </summary>
+public class AndroidGARTARO : CommonGARTARO
+{
+}
+#endif

@@ -1,0 +1,11 @@
+namespace GARTARO
+{
+    /// <summary>
+    /// Explicit values keep each member's number fixed if members are reordered.
+    /// </summary>
+    public enum BannerPosition
+    {
+        Top = 0,
+        Bottom = 1
+    }
+}
