@@ -1,4 +1,3 @@
-using Export.Store;
 using Common;
 
 #if !UNITY_EDITOR && UNITY_ANDROID

@@ -5,7 +5,6 @@ using Facebook.Unity;
 using System.Text;
 
 
-using P31;
 using Dravevia;
 
 

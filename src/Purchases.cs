@@ -168,7 +168,7 @@ public class Purchases : MonoBehaviour
     {
       PopupController.comp.AddPopup(PopupController.WhichPopup.PurchaseResultsCancel, 0f);
     }
-    else if (result == IAP.PurchaseResult.Success)
+    else if (result == IAP.PurchaseResult.Succeeded)
     {
       Common.AF.Instance.ValidateReceipt(transaction.productId, transaction.purchaseData, transaction.signature, iapproduct.price, iapproduct.currencyCode, null);
       PopupController.comp.AddPopup(PopupController.WhichPopup.PurchaseResultsOK, 0f);

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Settings : PopupHandler
 {
-	public static string data_key = "YOUR_DATA_KEY";
+	public static string data_key = "2BfzME77tF3Su03RTDWrZQ15krCaS5bp";
 
 	public GameObject WordCount;
 	public GameObject MusicVolumeObject;

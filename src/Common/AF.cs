@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BTUtils;
 using UnityEngine;
 
 namespace Common

@@ -1,5 +1,4 @@
 using System;
-using BTUtils;
 using UnityEngine;
 using Toolbox;
 

@@ -2,6 +2,13 @@ using System.Collections.Generic;
 
 namespace IAP
 {
+  public enum PurchaseResult
+  {
+    Succeeded,
+    Failed,
+    Cancelled
+  }
+
   public class Product
   {
     public string id;

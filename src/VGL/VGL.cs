@@ -1,0 +1,14 @@
+namespace VGL
+{
+  public enum Gender
+  {
+    Unknown,
+    Male,
+    Female
+  }
+
+  public enum AdType
+  {
+    Incentivised
+  }
+}
