@@ -22,7 +22,18 @@ namespace Tests
             return this;
         }
 
-        public void Relaunch() { Game.Quit(); Launch(); }
+        /// <summary>Quits a moment after the last tap, as a person would.</summary>
+        public static void Quit()
+        {
+            Wait(0.5f);
+            Game.Quit();
+        }
+
+        public void Relaunch()
+        {
+            Quit();
+            Launch();
+        }
 
         public static void Wait(float seconds) { Game.Wait(seconds); }
 

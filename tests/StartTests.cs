@@ -22,7 +22,7 @@ namespace Tests
             Assert.Equal("FOOTHILLS", Game.Text("LevelText"));
             Assert.Equal("2", Data.instance.GetVersion());
 
-            Game.Quit();
+            Play.Quit();
             play.EditSave("CurrentWord", 12);
             play.settings.width = 768;
             play.settings.height = 1024;

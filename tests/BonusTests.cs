@@ -1,0 +1,34 @@
+using System;
+using System.Linq;
+using Host;
+using Xunit;
+
+namespace Tests
+{
+    public class BonusTests
+    {
+        [Fact]
+        public void BonusWordAndDailyRewardEachGiveAHint()
+        {
+            var play = new Play().Launch();
+            Play.Wait(1f);
+            for (int i = 0; i < 4; i++) Play.Solve();
+            Assert.Contains(CrosswordGrid.comp.BonusStars, s => s.activeSelf);
+            Play.Solve();
+            Assert.Equal("BonusPopup", Game.Popup());
+            Assert.Equal(4, Play.Word);
+            Play.Tap("BonusCollectButton");
+            Play.Until(() => Play.Hints == 4);
+            Assert.Equal(5, Play.Word);
+
+            Play.Quit();
+            DateTime now = DateTime.Now;
+            play.EditSave("LastPlayDate", 365 * now.Year + now.DayOfYear - 1);
+            play.Launch();
+            Play.Until(() => Game.Popup() == "DailyRewardPopup");
+            Assert.Equal("DAILY REWARD", Game.Text("DailyRewardTitle"));
+            Play.Tap("DailyRewardCollectButton");
+            Play.Until(() => Play.Hints == 5);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using Host;
+using Xunit;
+
+namespace Tests
+{
+    public class LevelTests
+    {
+        [Fact]
+        public void FinishingALevelOpensTheMountainAndAShareAddsAHint()
+        {
+            new Play().Launch();
+            Play.Wait(1f);
+            while (Play.Word < 9)
+            {
+                Play.Solve();
+                if (Game.Popup() == "BonusPopup") Play.Tap("BonusCollectButton");
+                Play.Until(() => Game.Popup() == "");
+            }
+            int hints = Play.Hints;
+            Play.Solve();
+            Play.Until(() => Game.Popup() == "MountainPopup");
+            Assert.Equal("MEADOWS", Game.Text("MountainLevelText"));
+            Assert.Equal("80 WORDS TO THE PEAK", Game.Text("ToSummitText"));
+            Play.Tap("FacebookButton");
+            Play.Wait(2f);
+            Assert.True(Play.Shown("facebook: Share https://crosswordclimber.invalid/levels/000.php"));
+            Assert.Null(Game.Text("FacebookButton"));
+            Play.Tap("MountainButton");
+            Play.Until(() => Play.Hints == hints + 2);
+            Assert.Equal(10, Play.Word);
+            Assert.Equal("MEADOWS", Game.Text("LevelText"));
+        }
+    }
+}

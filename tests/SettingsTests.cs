@@ -1,0 +1,36 @@
+using Host;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class SettingsTests
+    {
+        [Fact]
+        public void VolumesAreSavedOnCloseAndHelpSendsTheTierTag()
+        {
+            var play = new Play().Launch();
+            Play.Wait(1f);
+            Play.Tap("SettingsButton");
+            Play.Wait(1f);
+            Assert.Equal("0", Game.Text("WordCount"));
+            Assert.Equal("10", Game.Text("SettingsNextLevelCount"));
+            Assert.EndsWith("1.0 - 2", Game.Text("CreditsBody"));
+            Assert.True(Game.Slide("MusicVolumeSlider", 0.8f));
+            Assert.True(Game.Slide("SFXVolumeSlider", 0.25f));
+            Assert.Equal(0.8f, Music.instance.GetComponent<AudioSource>().volume);
+            Play.Tap("SettingsCloseButton");
+            Play.Wait(1f);
+
+            play.Relaunch();
+            Play.Wait(1f);
+            Play.Tap("SettingsButton");
+            Play.Wait(1f);
+            Assert.Equal(0.8f, GameObject.Find("MusicVolumeSlider").GetComponent<Slider>().value);
+            Assert.Equal(0.25f, GameObject.Find("SFXVolumeSlider").GetComponent<Slider>().value);
+            Play.Tap("HelpButton");
+            Assert.Contains("\"hs-tags\":[\"non-payer\"]", Helpshift.HelpshiftSdk.getInstance().shown[0]);
+        }
+    }
+}
