@@ -1492,6 +1492,7 @@ public void ClickedSolveLetter()
          PlayerProgress.SetSolvedLetters(currentLetterIndex, 1);
          makePermanent = true;
          ClickedSelectionLetter(whichSelection);
+         return;
          }
       }
    }

@@ -35,6 +35,33 @@ namespace Tests
             Launch();
         }
 
+        /// <summary>Starts again at this word, past the mountain pop-up and the big scroll.</summary>
+        public void StartAt(int word)
+        {
+            Quit();
+            EditSave("CurrentWord", word);
+            Launch();
+            Wait(1f);
+            if (Game.Popup() == "MountainPopup") Tap("MountainButton");
+            Until(() => CrosswordGrid.comp.DoingBigScroll == 0 && Game.Popup() == "");
+        }
+
+        /// <summary>Starts again with the free hint due now.</summary>
+        public void StartWithFreeHintDue()
+        {
+            Quit();
+            EditSave("NextMovieAvailableTimeStamp", (int)PlayerProgress.GetTimeStamp() - 1);
+            Launch();
+            Wait(3f);
+        }
+
+        /// <summary>Changes a value of the config in use, as a new download would.</summary>
+        public static void Config(string key, string value)
+        {
+            string text = Data.instance.GetText("config");
+            Dravevia.ConfigHandler.Init(System.Text.RegularExpressions.Regex.Replace(text, "(?m)^" + key + "\t.*$", key + "\t" + value));
+        }
+
         public static void Wait(float seconds) { Game.Wait(seconds); }
 
         public static void Until(Func<bool> done, float seconds = 30f)

@@ -38,5 +38,24 @@ namespace Tests
             Assert.Equal(tray, Game.Tray());
             Assert.Equal(word, Game.Word());
         }
+    
+        [Fact]
+        public void AfterTheLastWordTapsDoNothing()
+        {
+            var play = new Play().Launch();
+            int total = CrosswordGrid.comp.goData.TotalWordClues;
+            play.StartAt(total - 1);
+            Play.Solve();
+            Play.Until(() => Game.Popup() == "MountainPopup");
+            Play.Tap("MountainCloseButton");
+            Play.Until(() => Play.Word == total);
+            string word = Game.Word(), tray = Game.Tray();
+            Play.Tap("Letter" + tray.IndexOf(tray.First(char.IsUpper)));
+            Play.Tap("PlaceALetterButton");
+            Play.Wait(1f);
+            Assert.Equal(word, Game.Word());
+            Assert.Equal(tray, Game.Tray());
+            Assert.Equal(3, Play.Hints);
+        }
     }
 }
