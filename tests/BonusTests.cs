@@ -30,5 +30,28 @@ namespace Tests
             Play.Tap("DailyRewardCollectButton");
             Play.Until(() => Play.Hints == 5);
         }
+
+        [Fact]
+        public void ClosingTheBonusSkipsItsHintAndAfterWord25AVideoComesFirst()
+        {
+            var play = new Play().Launch();
+            play.StartAt(4);
+            Play.Solve();
+            Assert.Equal("BonusPopup", Game.Popup());
+            Play.Tap("BonusCloseButton");
+            Play.Until(() => Play.Word == 5);
+            Play.Wait(3f);
+            Assert.Equal(3, Play.Hints);
+            Assert.Equal(14, CrosswordGrid.comp.bonusWordNum);
+
+            play.StartAt(34);
+            Play.Solve();
+            Assert.Equal("WATCH A VIDEO FOR YOUR PRIZE", Game.Text("BonusButtonText"));
+            Play.Tap("BonusCollectButton");
+            Play.Until(() => StandIns.Device.overlays.ContainsKey("video"));
+            Assert.Equal(34, Play.Word);
+            Play.Until(() => Play.Hints == 4);
+            Assert.Equal(35, Play.Word);
+        }
     }
 }

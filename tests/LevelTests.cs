@@ -30,5 +30,22 @@ namespace Tests
             Assert.Equal(10, Play.Word);
             Assert.Equal("MEADOWS", Game.Text("LevelText"));
         }
+
+        [Fact]
+        public void ClosingTheMountainSkipsTheLevelHintButKeepsATweetsHint()
+        {
+            var play = new Play().Launch();
+            play.StartAt(9);
+            Play.Solve();
+            Play.Until(() => Game.Popup() == "MountainPopup");
+            Play.Tap("TwitterButton");
+            Play.Wait(2f);
+            Assert.True(Play.Shown("tweet: I am climbing in Crossword Climber and just reached MEADOWS.  https://crosswordclimber.invalid"));
+            Assert.Null(Game.Text("TwitterHintText"));
+            Play.Tap("MountainCloseButton");
+            Play.Until(() => Play.Word == 10);
+            Play.Wait(3f);
+            Assert.Equal(4, Play.Hints);
+        }
     }
 }

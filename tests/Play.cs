@@ -55,11 +55,13 @@ namespace Tests
             Wait(3f);
         }
 
-        /// <summary>Changes a value of the config in use, as a new download would.</summary>
-        public static void Config(string key, string value)
+        /// <summary>Changes values of the config in use (key, value, key, value...), as a new download would.</summary>
+        public static void Config(params string[] pairs)
         {
             string text = Data.instance.GetText("config");
-            Dravevia.ConfigHandler.Init(System.Text.RegularExpressions.Regex.Replace(text, "(?m)^" + key + "\t.*$", key + "\t" + value));
+            for (int i = 0; i < pairs.Length; i += 2)
+                text = System.Text.RegularExpressions.Regex.Replace(text, "(?m)^" + pairs[i] + "\\t.*$", pairs[i] + "\t" + pairs[i + 1]);
+            Dravevia.ConfigHandler.Init(text);
         }
 
         public static void Wait(float seconds) { Game.Wait(seconds); }

@@ -32,5 +32,30 @@ namespace Tests
             Play.Tap("HelpButton");
             Assert.Contains("\"hs-tags\":[\"non-payer\"]", Helpshift.HelpshiftSdk.getInstance().shown[0]);
         }
+
+        [Fact]
+        public void UnreadMessagesMoreGamesAndBackgrounds()
+        {
+            var play = new Play().Launch();
+            Play.Wait(2f);
+            Helpshift.HelpshiftSdk.unreadMessages = 2;
+            Play.Tap("SettingsButton");
+            Play.Wait(2f);
+            Assert.NotNull(GameObject.Find("ExclamationIcon"));
+            for (int i = 0; i < 5; i++) Play.Tap("ChangeBackgroundButton");
+            Assert.Equal("Background1", GameObject.Find("Background").GetComponent<Image>().sprite.name);
+            Play.Tap("MoreGamesButton");
+            Play.Wait(1f);
+            Assert.Equal("Word Climber Deluxe\nCrossword Islands\nDaily Word Garden", Game.Text("MoreGamesList"));
+            Play.Tap("SettingsCloseButton");
+            Play.Wait(31f);
+            Assert.False(StandIns.Device.overlays.ContainsKey("banner"));
+            Play.Tap("MoreGamesClose");
+            Play.Wait(1f);
+            Assert.False(Common.MoreGames.IsVisible());
+
+            play.Relaunch();
+            Assert.Equal("Background1", GameObject.Find("Background").GetComponent<Image>().sprite.name);
+        }
     }
 }

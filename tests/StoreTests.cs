@@ -38,5 +38,25 @@ namespace Tests
             Assert.Equal(5, PlayerProgress.GetlifetimeIAPvalue());
             Assert.Contains(FlurryAnalytics.events, e => e.StartsWith("FE_PURCHASE_MADE"));
         }
+
+        [Fact]
+        public void APaidFirstPackAlsoStopsAdvertsAndBanners()
+        {
+            new Play().Launch();
+            Play.Wait(2f);
+            UnityPurchasing.paysForTests = true;
+            Play.Tap("HintsButton");
+            Play.Wait(1f);
+            Play.Tap("StoreButton1");
+            Play.Wait(2f);
+            Assert.Equal(28, Play.Hints);
+            Assert.Equal(1, PlayerProgress.GetNoAdverts());
+            Play.Tap("InfoCloseButton");
+            Play.Wait(61f);
+            Assert.False(StandIns.Device.overlays.ContainsKey("banner"));
+            Play.Tap("HintsButton");
+            Play.Wait(1f);
+            Assert.Equal("", Game.Text("StoreButton1Extra"));
+        }
     }
 }

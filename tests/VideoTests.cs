@@ -29,5 +29,33 @@ namespace Tests
             Assert.Equal(0.5f, PlayerProgress.GetMusicVolume());
             Assert.Matches("^0[45]:[0-5][0-9]$", Game.Text("ClapperboardTimerText"));
         }
+
+        [Fact]
+        public void HigherRanksComeFirstAVideoLeftEarlyGivesNothingAndNoneAvailableIsSaid()
+        {
+            var play = new Play().Launch();
+            var cases = new[] { new[] { "", "Tapjoy Rewarded Video" }, new[] { "AppLovinRewardedAdsPriority", "AppLovin rewarded video" },
+                new[] { "VungleRewardedAdsPriority", "Vungle rewarded video" } };
+            foreach (string[] c in cases)
+            {
+                play.StartWithFreeHintDue();
+                if (c[0] != "") Play.Config(c[0], "2");
+                Play.Tap("ClapperboardButton");
+                Play.Wait(0.5f);
+                Assert.Equal(c[1], Device.overlays["video"]);
+            }
+            Device.closeVideo();
+            Play.Wait(1f);
+            Assert.Equal(3, Play.Hints);
+            Assert.Matches("^0[45]:[0-5][0-9]$", Game.Text("ClapperboardTimerText"));
+            Assert.Equal(0.5f, PlayerProgress.GetMusicVolume());
+
+            play.StartWithFreeHintDue();
+            Play.Config("VungleRewardedAdsPriority", "0", "AppLovinRewardedAdsPriority", "0", "TapjoyRewardedAdsPriority", "0");
+            Play.Tap("ClapperboardButton");
+            Play.Wait(1f);
+            Assert.Equal("NO VIDEOS AVAILABLE. PLEASE TRY AGAIN LATER.", Game.Text("NoMovieAvailableText"));
+            Assert.Equal("FREE HINT", Game.Text("ClapperboardTimerText"));
+        }
     }
 }
