@@ -12,6 +12,8 @@ namespace Tests
         {
             var play = new Play().Launch();
             Play.Wait(1f);
+            DateTime now = DateTime.Now;
+            Assert.Equal(365 * now.Year + now.DayOfYear, PlayerProgress.GetLastPlayDate());
             for (int i = 0; i < 4; i++) Play.Solve();
             Assert.Contains(CrosswordGrid.comp.BonusStars, s => s.activeSelf);
             Play.Solve();
@@ -21,8 +23,8 @@ namespace Tests
             Play.Until(() => Play.Hints == 4);
             Assert.Equal(5, Play.Word);
 
+            Assert.Equal("", Game.Popup());
             Play.Quit();
-            DateTime now = DateTime.Now;
             play.EditSave("LastPlayDate", 365 * now.Year + now.DayOfYear - 1);
             play.Launch();
             Play.Until(() => Game.Popup() == "DailyRewardPopup");

@@ -35,6 +35,12 @@ namespace Tests
             Assert.Equal("StorePopup", Game.Popup());
             Assert.Equal(0, PlayerProgress.GetNumHints());
             Assert.Equal(answer.Substring(0, 2), Game.Word().Replace("_", ""));
+            UnityEngine.Purchasing.UnityPurchasing.paysForTests = true;
+            Play.Tap("StoreButton2");
+            Play.Wait(2f);
+            Play.Tap("InfoCloseButton");
+            Play.Until(() => Game.Tap("PlaceALetterButton"));
+            Assert.Equal(79, PlayerProgress.GetNumHints());
         }
     
         [Fact]

@@ -37,5 +37,15 @@ namespace Tests
             Assert.Equal(Play.Answer.Length, Game.Word().Length);
             Assert.Equal(12, Play.Word);
         }
+
+        [Fact]
+        public void WithoutTheDataServerTheBundledDataIsUsed()
+        {
+            var play = new Play();
+            play.settings.dataAddress = "file:///nonexistent/";
+            play.Launch();
+            Assert.Equal("1", Data.instance.GetVersion());
+            Assert.Equal(CrosswordGrid.comp.goData.GetWordClue(0).Clue, Game.Text("ClueText"));
+        }
     }
 }

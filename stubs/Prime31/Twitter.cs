@@ -9,7 +9,7 @@ namespace Prime31
 {
     public static class TwitterAndroid
     {
-        public static List<string> posted = new List<string>();
+        public static List<KeyValuePair<string, byte[]>> posted = new List<KeyValuePair<string, byte[]>>();
         static string user;
 
         public static void init(string consumerKey, string consumerSecret, string callbackUrlScheme) { }
@@ -34,7 +34,7 @@ namespace Prime31
                 TwitterManager.requestDidFailEvent?.Invoke("not logged in");
                 return;
             }
-            posted.Add(status);
+            posted.Add(new KeyValuePair<string, byte[]>(status, image));
             Device.Log("tweet", status.Replace("\n", " ").Replace("\r", "") + (image != null && image.Length > 0 ? " [image]" : ""));
             Engine.After(0.5f, () => TwitterManager.requestDidFinishEvent?.Invoke(status));
         }

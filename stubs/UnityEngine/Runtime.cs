@@ -57,7 +57,7 @@ namespace UnityEngine
         public static int graphicsShaderLevel = 50;
         public static string deviceUniqueIdentifier
         {
-            get { return ((uint)Application.persistentDataPath.GetHashCode()).ToString("x8"); }
+            get { return Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(Application.persistentDataPath)), 0, 8); }
         }
     }
 
