@@ -93,13 +93,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (Component c in components) if (!c.destroyed && c is T t) list.Add(t);
-            return list.ToArray();
-        }
-
         /// <summary>Looks at the object itself first, then depth first at the children that are active.</summary>
         public T GetComponentInChildren<T>()
         {
@@ -136,9 +129,7 @@ namespace UnityEngine
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -161,8 +152,6 @@ namespace UnityEngine
         internal bool awoken, started, onEnableCalled;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
-        public void StopAllCoroutines() { Engine.StopRoutines(this); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class ScriptableObject : Object

@@ -10,12 +10,9 @@ namespace UnityEngine
 
         public Vector3 localScale { get; set; } = Vector3.one;
         public Vector3 localEulerAngles { get; set; }
-        public Vector3 localPosition { get; set; }
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
