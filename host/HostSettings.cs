@@ -8,9 +8,9 @@ namespace Host
     {
         public int width = 1080;
         public int height = 1920;
-        public string bundleId = "com.example.crosswordclimber";
+        public string bundleId = "com.example.wordpuzzle";
         public string version = "1.0";
-        public string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CrosswordClimber");
+        public string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WordPuzzle");
         public string dataAddress = new Uri(Path.Combine(AppContext.BaseDirectory, "DataServer") + "/").AbsoluteUri;
         public string moreGamesAddress = new Uri(Path.Combine(AppContext.BaseDirectory, "MoreGames") + "/").AbsoluteUri;
 

@@ -22,7 +22,7 @@ namespace Host
         public static void Main(string[] args)
         {
             HostSettings settings = HostSettings.Parse(args);
-            Console.WriteLine("Crossword Climber on a " + settings.width + "x" + settings.height + " screen, saving in " + settings.dataPath);
+            Console.WriteLine("Word puzzle on a " + settings.width + "x" + settings.height + " screen, saving in " + settings.dataPath);
             string last = null;
             int lastFrame = -1;
             Game.Launch(settings, line =>

@@ -19,7 +19,7 @@ public class LocalNotifications : MonoBehaviour {
     // *************** ANDROID ***************
     public void CreateNew(int secondsFromNow, string alertText) {
         CancelAll();
-        notificationID = Prime31.EtceteraAndroid.scheduleNotification(secondsFromNow, "Crossword Climber", alertText);
+        notificationID = Prime31.EtceteraAndroid.scheduleNotification(secondsFromNow, "Word puzzle", alertText);
     }
 
     public void CancelAll() {

@@ -23,7 +23,7 @@ namespace Tests
             Assert.Equal("80 WORDS TO THE PEAK", Game.Text("ToSummitText"));
             Play.Tap("FacebookButton");
             Play.Wait(2f);
-            Assert.True(Play.Shown("facebook: Share https://crosswordclimber.invalid/levels/000.php"));
+            Assert.True(Play.Shown("facebook: Share https://wordpuzzle.invalid/levels/000.php"));
             Assert.Null(Game.Text("FacebookButton"));
             Play.Tap("MountainButton");
             Play.Until(() => Play.Hints == hints + 2);
@@ -40,7 +40,7 @@ namespace Tests
             Play.Until(() => Game.Popup() == "MountainPopup");
             Play.Tap("TwitterButton");
             Play.Wait(2f);
-            Assert.True(Play.Shown("tweet: I am climbing in Crossword Climber and just reached MEADOWS.  https://crosswordclimber.invalid"));
+            Assert.True(Play.Shown("tweet: I am climbing in this word puzzle and just reached MEADOWS.  https://wordpuzzle.invalid"));
             Assert.Null(Game.Text("TwitterHintText"));
             Play.Tap("MountainCloseButton");
             Play.Until(() => Play.Word == 10);

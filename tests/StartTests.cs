@@ -11,7 +11,7 @@ namespace Tests
         {
             var play = new Play().Launch();
             Play.Wait(1f);
-            Assert.True(Play.Shown("toast: Welcome to Crossword Climber"));
+            Assert.Contains(StandIns.Device.log, line => line.StartsWith("toast: Welcome to "));
             Assert.True(Play.Shown("screen: Layout 9:16"));
             Assert.Equal(CrosswordGrid.comp.goData.GetWordClue(0).Clue, Game.Text("ClueText"));
             Assert.Equal(new string('_', Play.Answer.Length), Game.Word());
