@@ -153,11 +153,14 @@ namespace Host
             {
                 Text text = go.GetComponent<Text>();
                 if (text != null && text.enabled && text.text != "") sb.AppendLine(go.name + ": " + text.text.Replace("\r", "").Replace("\n", " / "));
+                Slider slider = go.GetComponent<Slider>();
+                if (slider != null) sb.AppendLine(go.name + ": " + slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (CrosswordGrid.comp != null)
             {
                 sb.AppendLine("Word: " + Word());
                 sb.AppendLine("Tray: " + Tray());
+                sb.AppendLine("Background: " + CrosswordGrid.comp.Background.GetComponent<Image>().sprite.name);
             }
             if (Popup() != "") sb.AppendLine("Pop-up: " + Popup());
             foreach (var overlay in Device.overlays) sb.AppendLine("[" + overlay.Key + "] " + overlay.Value);

@@ -1,6 +1,5 @@
 using Host;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -27,8 +26,7 @@ namespace Tests
             Play.Wait(1f);
             Play.Tap("SettingsButton");
             Play.Wait(1f);
-            Assert.Equal(0.8f, GameObject.Find("MusicVolumeSlider").GetComponent<Slider>().value);
-            Assert.Equal(0.25f, GameObject.Find("SFXVolumeSlider").GetComponent<Slider>().value);
+            Assert.Contains("MusicVolumeSlider: 0.8\nSFXVolumeSlider: 0.25\n", Game.Screen().Replace("\r", ""));
             Play.Tap("HelpButton");
             Assert.Contains("\"hs-tags\":[\"non-payer\"]", Helpshift.HelpshiftSdk.getInstance().shown[0]);
         }
@@ -43,7 +41,7 @@ namespace Tests
             Play.Wait(2f);
             Assert.NotNull(GameObject.Find("ExclamationIcon"));
             for (int i = 0; i < 5; i++) Play.Tap("ChangeBackgroundButton");
-            Assert.Equal("Background1", GameObject.Find("Background").GetComponent<Image>().sprite.name);
+            Assert.Contains("Background: Background1", Game.Screen());
             Play.Tap("MoreGamesButton");
             Play.Wait(1f);
             Assert.Equal("Word Climber Deluxe\nCrossword Islands\nDaily Word Garden", Game.Text("MoreGamesList"));
@@ -55,7 +53,7 @@ namespace Tests
             Assert.False(Common.MoreGames.IsVisible());
 
             play.Relaunch();
-            Assert.Equal("Background1", GameObject.Find("Background").GetComponent<Image>().sprite.name);
+            Assert.Contains("Background: Background1", Game.Screen());
         }
     }
 }
