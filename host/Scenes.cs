@@ -171,7 +171,14 @@ namespace Host
             settingsPopup.HelpText = Label("HelpText", Button("HelpButton", t, () => CrosswordGrid.comp.helpShiftPressed()).transform);
             settingsPopup.MoreGamesText = Label("MoreGamesText", Button("MoreGamesButton", t, () => CrosswordGrid.comp.MoreGamesPressed()).transform);
             settingsPopup.StoreText = Label("StoreText", Button("SettingsStoreButton", t, () => CrosswordGrid.comp.ClickedSettingsStore()).transform);
-            Button("ChangeBackgroundButton", t, () => CrosswordGrid.comp.ChangeBackground());
+            // The background and the text colours change together, as they do at a level-up.
+            Button("ChangeBackgroundButton", t, () =>
+            {
+                CrosswordGrid.comp.ChangeBackground();
+                CrosswordGrid.comp.ChangeFoundWordsTextColour();
+                CrosswordGrid.comp.ChangeSelectionPanelTextColour();
+                CrosswordGrid.comp.SetPUPTextColours();
+            });
             Button("SettingsCloseButton", t, () => CrosswordGrid.comp.ClickedCloseSettings());
             settingsPopup.CreditsHeaderText = Label("CreditsHeader", t);
             settingsPopup.CreditsBody = Label("CreditsBody", t);

@@ -125,6 +125,7 @@ public class BannerAds : MonoBehaviour
 	void AdmobAdLoaded(bool success)
 	{
 		int gartaroOn = ConfigHandler.GetInt("AmazonBannersOn");
+		if (GARTAROManager.system == null) gartaroOn = 0;
 		
 		if (success)
 		{
@@ -133,7 +134,7 @@ public class BannerAds : MonoBehaviour
 		else
 		{
 			// Falls back to Amazon once per cycle, and only if Amazon is idle. gartaroOn is read from
-			// config again here without the null check used in the loop.
+			// config again here, with the null check used in the loop.
 			if (gartaroOn == 1 && retries == 0 && GARTAROManager.system.isLoadingBanner == false && GARTAROManager.system.isShowingBanner == false)
 		    	GARTAROManager.system.LoadAndShowBanner(GARTARO.BannerPosition.Top, AmazonAdLoaded);
 			
@@ -144,6 +145,7 @@ public class BannerAds : MonoBehaviour
 	void AmazonAdLoaded(bool success)
 	{
 		int admobOn = ConfigHandler.GetInt("AdMobBannersOn");
+		if (Common.AM.Instance == null) admobOn = 0;
 		
 		if (success)
 		{

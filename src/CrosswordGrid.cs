@@ -169,6 +169,7 @@ void GetNextBonusNum(bool firstRun)
          if (currentWord <= thisBonusWordNum)
             {
             bonusWordNum = thisBonusWordNum;
+            return;
             }
          else 
             {
@@ -176,7 +177,6 @@ void GetNextBonusNum(bool firstRun)
             // then +5 by the rule below, so 34.
             bonusWordNum = ((int)currentWord / BonusWordNumber + 1) * BonusWordNumber - 1;
             }
-         return;
          }
       else
          {
@@ -202,7 +202,8 @@ int whichButtonNum;
 
 /// <summary>
 /// Same gating as SetBonusStarsFlag, for the diamonds around the last word of the current level
-/// (NextLevelNum - 1). NextLevelNum must already be set by GetLevelFromWordNum.
+/// (NextLevelNum - 1, or the last clue when the level ends past it). NextLevelNum must already be
+/// set by GetLevelFromWordNum.
 /// </summary>
 void SetNextLevelFlag()
    {
@@ -213,7 +214,7 @@ void SetNextLevelFlag()
       return;
       }
 
-   GoWordClue wordClue = goData.GetWordClue(NextLevelNum - 1);
+   GoWordClue wordClue = goData.GetWordClue(Math.Min(NextLevelNum, goData.TotalWordClues) - 1);
 
    CrosswordLetter[] letters;
 
@@ -2209,7 +2210,7 @@ public void SetBackground()
 public void ChangeFoundWordsTextColour()
    {
    int wordNum = PlayerProgress.GetCurrentWord() - 1;
-   bool finished = false;
+   bool finished = wordNum < 0;
 
    while (finished == false)
       {
@@ -2566,7 +2567,7 @@ void doUpdateLevelDiamonds(bool DoFullUpdate)      //true for DoFullUpdate and f
    {
    int numStars = 0;
 
-   GoWordClue wordClue = goData.GetWordClue(NextLevelNum - 1);
+   GoWordClue wordClue = goData.GetWordClue(Math.Min(NextLevelNum, goData.TotalWordClues) - 1);
 
    bool bDown = wordClue.Down;
 
@@ -4213,6 +4214,7 @@ void Update () {
 
       GoToNextWord();
 
+      WhichBonusGiven = 0;
       if (AwardFacebookHint == true && AwardTwitterHint == true)
          WhichBonusGiven = 5;
       else if (AwardFacebookHint == true)

@@ -90,17 +90,17 @@ public class IAPManager : MonoBehaviour
 
     _system.Init(key);
 
-    IAPSystem.onRequest += (bool success, string error, IAP.ProductList list) =>
+    IAPSystem.onRequest = (bool success, string error, IAP.ProductList list) =>
     {
       onRequest.Invoke(success, error, list);
     };
 
-    IAPSystem.onPurchase += (IAP.PurchaseResult result, string error, IAP.Transaction transaction) =>
+    IAPSystem.onPurchase = (IAP.PurchaseResult result, string error, IAP.Transaction transaction) =>
     {
       onPurchase.Invoke(result, error, transaction);
     };
 
-    IAPSystem.onRestore += (bool success, string error, IAP.TransactionList list) =>
+    IAPSystem.onRestore = (bool success, string error, IAP.TransactionList list) =>
     {
       onRestore.Invoke(success, error, list);
     };

@@ -39,6 +39,7 @@ public class Music : MonoBehaviour
 
         SetVolume();
 
+        enabled = true;
         _audioSource.Play();
     }
 
@@ -58,8 +59,8 @@ public class Music : MonoBehaviour
 
     void Update()
     {
-		// Restarts the first clip whenever playback ends, so music loops; a Stop or Pause is
-		// undone on the next frame.
+		// Restarts the first clip whenever playback ends, so music loops; after a Stop or Pause
+		// this is disabled until Play or Resume.
 		if (_audioSource.isPlaying == false)
 		{
 			PlayRandom();
@@ -69,16 +70,19 @@ public class Music : MonoBehaviour
     public void Stop()
     {
         _audioSource.Stop();
+        enabled = false;
     }
 
     public void Pause()
     {
         _audioSource.Pause();
+        enabled = false;
     }
 
     public void Resume()
     {
         SetVolume();
+        enabled = true;
         _audioSource.Play();
     }
 

@@ -504,8 +504,8 @@ public class PlayerProgress {
                 // The localized templates use "1" and "2" as placeholders. Replace swaps every
                 // occurrence, so a digit appearing elsewhere in the text would also change. which
                 // indexes the 12-entry table.
-                mess2 = mess2.Replace("1", numberText[which]);
                 mess2 = mess2.Replace('2', letter);
+                mess2 = mess2.Replace("1", numberText[which]);
                 mess1 = mess1 + " " + mess2;
                 LocalNotifications.instance.CreateNew(28800, mess1);  // 8 hours
             }
@@ -520,13 +520,13 @@ public class PlayerProgress {
             if (diff > 0 && diff < 6) {
                 string strDiff = string.Empty + diff;
                 string localnotificationnagnewlevelMess = TextHandler.GetString("localnotificationnagnewlevelMess"); ;
-                localnotificationnagnewlevelMess = localnotificationnagnewlevelMess.Replace("1", strDiff);
                 if (diff == 1) {
                     localnotificationnagnewlevelMess = localnotificationnagnewlevelMess.Replace("2", "word");
                 }
                 else {
                     localnotificationnagnewlevelMess = localnotificationnagnewlevelMess.Replace("2", "words");
                 }
+                localnotificationnagnewlevelMess = localnotificationnagnewlevelMess.Replace("1", strDiff);
                 LocalNotifications.instance.CreateNew(43200, localnotificationnagnewlevelMess);  // 12 hour
             }
         }

@@ -52,6 +52,11 @@ public class VideoAdCascade : MonoBehaviour
         InitNextAdToPlay();
     }
 
+    void OnDestroy( )
+    {
+        VGLSystem.onAdPlayed -= VGLCompleteAction;
+    }
+
     #endregion Unity funtions
 
 
@@ -366,6 +371,10 @@ public class VideoAdCascade : MonoBehaviour
                 videoAdPlayed();
             }
         }
+        else
+        {
+            CrosswordGrid.comp.ExitedVideo();
+        }
 
         CheckAdProviderStatus();
         SaveNextAdToPlay();
@@ -373,13 +382,18 @@ public class VideoAdCascade : MonoBehaviour
 
     private void TJCompleteAction( string result )
     {
-        // Rewards only when the result equals the placement name. Any other string gives nothing.
+        // Rewards only when the result equals the placement name. Any other string tells the grid
+        // the player left the video.
         if ( result == "Rewarded Video" )
         {
             if ( videoAdPlayed != null )
             {
                 videoAdPlayed();
             }
+        }
+        else
+        {
+            CrosswordGrid.comp.ExitedVideo();
         }
 
         CheckAdProviderStatus();

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Host;
 using Xunit;
@@ -54,6 +55,15 @@ namespace Tests
             Assert.Equal(34, Play.Word);
             Play.Until(() => Play.Hints == 4);
             Assert.Equal(35, Play.Word);
+
+            // A bonus every 10 words: from word 26 the bonus is the next block's end, 29, pushed to 34.
+            string server = Path.Combine(play.settings.dataPath, "server");
+            Directory.CreateDirectory(Path.Combine(server, "test"));
+            foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "DataServer", "test")))
+                File.WriteAllText(Path.Combine(server, "test", Path.GetFileName(file)), File.ReadAllText(file).Replace("BonusEveryXWords\t5", "BonusEveryXWords\t10"));
+            play.settings.dataAddress = new Uri(server + "/").AbsoluteUri;
+            play.StartAt(26);
+            Assert.Equal(34, CrosswordGrid.comp.bonusWordNum);
         }
     }
 }

@@ -10,12 +10,7 @@ namespace Tests
         {
             new Play().Launch();
             Play.Wait(1f);
-            while (Play.Word < 9)
-            {
-                Play.Solve();
-                if (Game.Popup() == "BonusPopup") Play.Tap("BonusCollectButton");
-                Play.Until(() => Game.Popup() == "");
-            }
+            Play.SolveUntil(9);
             int hints = Play.Hints;
             Play.Solve();
             Play.Until(() => Game.Popup() == "MountainPopup");
@@ -46,6 +41,16 @@ namespace Tests
             Play.Until(() => Play.Word == 10);
             Play.Wait(3f);
             Assert.Equal(4, Play.Hints);
+
+            // The next level closed without a share gives nothing.
+            Play.SolveUntil(19, "BonusCloseButton");
+            int hints = Play.Hints;
+            Play.Solve();
+            Play.Until(() => Game.Popup() == "MountainPopup");
+            Play.Tap("MountainCloseButton");
+            Play.Until(() => Play.Word == 20);
+            Play.Wait(3f);
+            Assert.Equal(hints, Play.Hints);
         }
     }
 }

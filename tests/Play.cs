@@ -94,6 +94,17 @@ namespace Tests
             Wait(2f);
         }
 
+        /// <summary>Solves words until this one is the current word, tapping this button of each bonus on the way.</summary>
+        public static void SolveUntil(int word, string bonusButton = "BonusCollectButton")
+        {
+            while (Word < word)
+            {
+                Solve();
+                if (Game.Popup() == "BonusPopup") Tap(bonusButton);
+                Until(() => Game.Popup() == "");
+            }
+        }
+
         /// <summary>Changes saved values between two starts, as an older save or another day would have them.</summary>
         public void EditSave(string key, int value)
         {

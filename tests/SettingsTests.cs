@@ -19,6 +19,11 @@ namespace Tests
             Assert.True(Game.Slide("MusicVolumeSlider", 0.8f));
             Assert.True(Game.Slide("SFXVolumeSlider", 0.25f));
             Assert.Equal(0.8f, Music.instance.GetComponent<AudioSource>().volume);
+            Music.instance.Pause();
+            Play.Wait(1f);
+            Assert.False(Music.instance.GetComponent<AudioSource>().isPlaying);
+            Music.instance.Resume();
+            Assert.True(Music.instance.GetComponent<AudioSource>().isPlaying);
             Play.Tap("SettingsCloseButton");
             Play.Wait(1f);
 

@@ -36,6 +36,10 @@ namespace Tests
             Assert.Equal("", Game.Popup());
             Assert.Equal(Play.Answer.Length, Game.Word().Length);
             Assert.Equal(12, Play.Word);
+
+            // The texts load again, and an empty cell keeps the other languages in their columns.
+            Dravevia.TextHandler.SetUpTextFile("langageheadingsMess\tENGLISH\tFRENCH\t1\nhintMess\t\tindice\n", "FRENCH");
+            Assert.Equal("indice", Dravevia.TextHandler.GetString("hintMess"));
         }
 
         [Fact]

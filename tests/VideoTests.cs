@@ -43,12 +43,13 @@ namespace Tests
                 Play.Tap("ClapperboardButton");
                 Play.Wait(0.5f);
                 Assert.Equal(c[1], Device.overlays["video"]);
+                if (c[0] == "") continue; // the Tapjoy video is watched to its end
+                Device.closeVideo();
+                Play.Wait(3f);
+                Assert.Equal(3, Play.Hints);
+                Assert.Matches("^0[45]:[0-5][0-9]$", Game.Text("ClapperboardTimerText"));
+                Assert.Equal(0.5f, PlayerProgress.GetMusicVolume());
             }
-            Device.closeVideo();
-            Play.Wait(1f);
-            Assert.Equal(3, Play.Hints);
-            Assert.Matches("^0[45]:[0-5][0-9]$", Game.Text("ClapperboardTimerText"));
-            Assert.Equal(0.5f, PlayerProgress.GetMusicVolume());
 
             play.StartWithFreeHintDue();
             Play.Config("VungleRewardedAdsPriority", "0", "AppLovinRewardedAdsPriority", "0", "TapjoyRewardedAdsPriority", "0");

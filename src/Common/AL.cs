@@ -62,6 +62,8 @@ namespace Common
 
 		private Action<bool> showRewardedVideoAction;
 
+		private bool rewardedVideoClosedEarly;
+
 		#endregion
 
 		#region Constants
@@ -331,10 +333,15 @@ namespace Common
 				));
 			}
 
+			if (e.Contains("USERCLOSEDEARLY"))
+			{
+				this.rewardedVideoClosedEarly = true;
+			}
+
 			if (e.Contains("HIDDENREWARDED"))
 			{
 				// A rewarded ad was shown and closed - Preloading next ad
-				this.SHOW_REWARDED_VIDEO_END(true);
+				this.SHOW_REWARDED_VIDEO_END(!this.rewardedVideoClosedEarly);
 				AppLovin.LoadRewardedInterstitial();
 			}
 		}
@@ -410,6 +417,7 @@ namespace Common
 			}
 
 			this.showRewardedVideoAction = action;
+			this.rewardedVideoClosedEarly = false;
 			this.IsShowingRewardedVideo = true;
 		}
 

@@ -135,9 +135,8 @@ namespace Dravevia
 		{
 			string valString = GetString (key, index);
 			float valFloat = 0.0f;
-			// float.TryParse uses the current culture, so the expected decimal separator depends
-			// on the device locale.
-			float.TryParse(valString, out valFloat);
+			// Config values use a dot as the decimal separator, whatever the device locale.
+			float.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out valFloat);
 			return valFloat;
 		}
 		

@@ -29,6 +29,7 @@ namespace Dravevia
 
       m_Dictionary = new Dictionary<string, string>();
       m_DictionaryList = new List<Dictionary<string, string>>(1);
+      m_LastDictionary = null;
 
 
       if (file == null)
@@ -46,7 +47,7 @@ namespace Dravevia
         // if we encounter a line starting with '//', we assume it is a comment and ignore it
         if (line.StartsWith("//")) continue;
 
-        var parts = line.Split(new [] { '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        var parts = line.Split(new [] { '\t' }, StringSplitOptions.None);
         var length = parts.Length;
         if (length > 1)
 
@@ -110,6 +111,7 @@ namespace Dravevia
 
       m_Dictionary = new Dictionary<string, string>();
       m_DictionaryList = new List<Dictionary<string, string>>(1);
+      m_LastDictionary = null;
 
       var lines = TextUtils.Lines(filetext);
 
@@ -119,7 +121,7 @@ namespace Dravevia
         // if we encounter a line starting with '//', we assume it is a comment and ignore it
         if (line.StartsWith("//")) continue;
 
-        var parts = line.Split(new [] { '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        var parts = line.Split(new [] { '\t' }, StringSplitOptions.None);
         var length = parts.Length;
         if (length > 1)
 

@@ -1,5 +1,6 @@
-// Stand-in for the AppLovin plug-in: ads load when asked and, when shown, play and then close. Every
-// step is told to the listener object by SendMessage, as the plug-in does.
+// Stand-in for the AppLovin plug-in: ads load when asked and, when shown, play and then close, or are
+// closed early by the person. Every step is told to the listener object by SendMessage, as the
+// plug-in does.
 using StandIns;
 using UnityEngine;
 
@@ -63,11 +64,18 @@ public static class AppLovin
 
     static void Play(string what, string hidden)
     {
-        Device.Overlay("video", what);
-        Engine.After(videoSeconds, () =>
+        bool over = false;
+        System.Action<bool> end = early =>
         {
+            if (over) return;
+            over = true;
+            Device.closeVideo = null;
             Device.Overlay("video", null);
+            if (early && hidden == "HIDDENREWARDED") GameObject.Find(listener)?.SendMessage("onAppLovinEventReceived", "USERCLOSEDEARLY");
             GameObject.Find(listener)?.SendMessage("onAppLovinEventReceived", hidden);
-        });
+        };
+        Device.Overlay("video", what);
+        Device.closeVideo = () => end(true);
+        Engine.After(videoSeconds, () => end(false));
     }
 }
