@@ -258,7 +258,7 @@ namespace Host
             Add<IAPManager>("IAPManager");
             Add<VGLManager>("VGLManager");
             Add<TJManager>("TJManager");
-            Add<GARTAROManager>("GARTAROManager");
+            Add<AmazonManager>("AmazonManager");
             Add<FAAManager>("FAAManager");
             Add<Common.AF>("AppsFlyerTrackerCallbacks");
             Common.AM am = Add<Common.AM>("AM");

@@ -47,16 +47,16 @@ public class BannerAds : MonoBehaviour
 	
 	public void RemoveBanners()
 	{
-		int gartaroOn = ConfigHandler.GetInt("AmazonBannersOn");
+		int amazonOn = ConfigHandler.GetInt("AmazonBannersOn");
 		int admobOn = ConfigHandler.GetInt("AdMobBannersOn");
 			
 		retries = 2;
 		// A missing network is treated as switched off so the member accesses below are never made
 		// on null.
-		if (GARTAROManager.system == null) gartaroOn = 0;
+		if (AmazonManager.system == null) amazonOn = 0;
 		if (Common.AM.Instance == null) admobOn = 0;
 			
-		if (gartaroOn == 1 && GARTAROManager.system.isShowingBanner) GARTAROManager.system.RemoveBanner();
+		if (amazonOn == 1 && AmazonManager.system.isShowingBanner) AmazonManager.system.RemoveBanner();
 		if (admobOn == 1 && Common.AM.Instance.isShowingBanner) Common.AM.Instance.RemoveBanner();
 	}
 	
@@ -75,15 +75,15 @@ public class BannerAds : MonoBehaviour
 			if (Common.MoreGames.IsVisible()) break;
 		
 			retries = 0;
-			int gartaroOn = ConfigHandler.GetInt("AmazonBannersOn");
+			int amazonOn = ConfigHandler.GetInt("AmazonBannersOn");
 			int admobOn = ConfigHandler.GetInt("AdMobBannersOn");
 			
-			if (GARTAROManager.system == null) gartaroOn = 0;
+			if (AmazonManager.system == null) amazonOn = 0;
 			if (Common.AM.Instance == null) admobOn = 0;
 			
 			// The current banner is removed before a new one is requested, so at most one network
 			// shows a banner at a time.
-			if (gartaroOn == 1 && GARTAROManager.system.isShowingBanner) GARTAROManager.system.RemoveBanner();
+			if (amazonOn == 1 && AmazonManager.system.isShowingBanner) AmazonManager.system.RemoveBanner();
 			if (admobOn == 1 && Common.AM.Instance.isShowingBanner) Common.AM.Instance.RemoveBanner();
 						
 			// While suppressed, the loop keeps running and banners resume once the flag returns to
@@ -97,20 +97,20 @@ public class BannerAds : MonoBehaviour
 						if (!Common.AM.Instance.isShowingBanner)
 		    				Common.AM.Instance.LoadAndShowBanner(Common.AM.BannerPosition.Top, AdmobAdLoaded);
 					}
-					else if (gartaroOn == 1)
+					else if (amazonOn == 1)
 					{
-						if (GARTAROManager.system.isLoadingBanner == false)
-		    				GARTAROManager.system.LoadAndShowBanner(GARTARO.BannerPosition.Top, AmazonAdLoaded);
+						if (AmazonManager.system.isLoadingBanner == false)
+		    				AmazonManager.system.LoadAndShowBanner(Amazon.BannerPosition.Top, AmazonAdLoaded);
 					}
 				}
 			
 				// toggle is only ever 0 or 1, so exactly one of these two branches runs per cycle.
 				if (toggle == 1)
 				{
-					if (gartaroOn == 1)
+					if (amazonOn == 1)
 					{
-						if (GARTAROManager.system.isLoadingBanner == false)
-		    				GARTAROManager.system.LoadAndShowBanner(GARTARO.BannerPosition.Top, AmazonAdLoaded);
+						if (AmazonManager.system.isLoadingBanner == false)
+		    				AmazonManager.system.LoadAndShowBanner(Amazon.BannerPosition.Top, AmazonAdLoaded);
 					}
 					else if (admobOn == 1)
 					{
@@ -124,8 +124,8 @@ public class BannerAds : MonoBehaviour
 
 	void AdmobAdLoaded(bool success)
 	{
-		int gartaroOn = ConfigHandler.GetInt("AmazonBannersOn");
-		if (GARTAROManager.system == null) gartaroOn = 0;
+		int amazonOn = ConfigHandler.GetInt("AmazonBannersOn");
+		if (AmazonManager.system == null) amazonOn = 0;
 		
 		if (success)
 		{
@@ -133,10 +133,10 @@ public class BannerAds : MonoBehaviour
 		}
 		else
 		{
-			// Falls back to Amazon once per cycle, and only if Amazon is idle. gartaroOn is read from
+			// Falls back to Amazon once per cycle, and only if Amazon is idle. amazonOn is read from
 			// config again here, with the null check used in the loop.
-			if (gartaroOn == 1 && retries == 0 && GARTAROManager.system.isLoadingBanner == false && GARTAROManager.system.isShowingBanner == false)
-		    	GARTAROManager.system.LoadAndShowBanner(GARTARO.BannerPosition.Top, AmazonAdLoaded);
+			if (amazonOn == 1 && retries == 0 && AmazonManager.system.isLoadingBanner == false && AmazonManager.system.isShowingBanner == false)
+		    	AmazonManager.system.LoadAndShowBanner(Amazon.BannerPosition.Top, AmazonAdLoaded);
 			
 			retries++;
 		}

@@ -1,4 +1,4 @@
-namespace GARTARO
+namespace Amazon
 {
     /// <summary>
     /// Explicit values keep each member's number fixed if members are reordered.

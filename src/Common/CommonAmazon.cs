@@ -6,7 +6,7 @@ namespace Common
 	/// <summary>
 	/// Amazon banner adverts.
 	/// </summary>
-	public class CommonGARTARO : MonoBehaviour
+	public class CommonAmazon : MonoBehaviour
 	{
 		private Action<bool> loadAndShowBannerAction;
 
@@ -14,7 +14,7 @@ namespace Common
 
 		public bool isShowingBanner { get; private set; }
 
-		public bool LoadAndShowBanner(GARTARO.BannerPosition bannerPosition, Action<bool> onCompletionAction)
+		public bool LoadAndShowBanner(Amazon.BannerPosition bannerPosition, Action<bool> onCompletionAction)
 		{
 			if (this.isLoadingBanner) return false;
 			if (this.isShowingBanner) return false;
@@ -22,7 +22,7 @@ namespace Common
 			this.loadAndShowBannerAction = onCompletionAction;
 			this.isLoadingBanner = true;
 
-			AmazonAds.LoadBanner(bannerPosition == GARTARO.BannerPosition.Top, success =>
+			AmazonAds.LoadBanner(bannerPosition == Amazon.BannerPosition.Top, success =>
 			{
 				// Cleared before the callback so it can start another banner request.
 				this.isLoadingBanner = false;

@@ -3,9 +3,9 @@ using Common;
 #if !UNITY_EDITOR && UNITY_ANDROID
 
 /// <summary>
-/// Class AndroidGARTARO.
+/// Class AndroidAmazon.
 /// </summary>
-public class AndroidGARTARO : CommonGARTARO
+public class AndroidAmazon : CommonAmazon
 {
 }
 #endif
