@@ -376,16 +376,16 @@ void Start()
    };
    //end More Games stuff
 
-var SecondFlurryAnalytics = false;
+var isLive = false;
 string bundleIdNow = AndroidUtils.bundleid;
 if (bundleIdNow.Contains("com.valterix"))
-	SecondFlurryAnalytics = true;
+	isLive = true;
 
-// The two store flags are the inverse of the bundle check, so both are off for bundles containing
-// that prefix.
-var AmazonObject = !SecondFlurryAnalytics;
-var GoogleObject = !SecondFlurryAnalytics;
-Common.AF.Instance.Init(AmazonObject,GoogleObject);
+// The debug and sandbox flags are the inverse of the bundle check, so both are off for bundles
+// containing that prefix.
+var isDebug = !isLive;
+var isSandbox = !isLive;
+Common.AF.Instance.Init(isDebug,isSandbox);
 
     string TheTextFile = Data.instance.GetText("Text");
     Dravevia.TextHandler.SetUpTextFile(TheTextFile,"ENGLISH");
