@@ -158,7 +158,7 @@ void GetNextBonusNum(bool firstRun)
       // On first run the bonus of the current block may still be ahead. Example with
       // BonusWordNumber 10 and current word 23: 23/10*10-1 = 19, and 20 is a multiple of 10, so
       // 24. Since 23 <= 24, the bonus is word 24.
-      int thisBonusWordNum = (int)currentWord / BonusWordNumber * BonusWordNumber - 1;
+      int thisBonusWordNum = currentWord / BonusWordNumber * BonusWordNumber - 1;
 
       if (thisBonusWordNum < 0)
          thisBonusWordNum = 0;
@@ -175,17 +175,17 @@ void GetNextBonusNum(bool firstRun)
             {
             // Otherwise take the end of the next block. Example: word 26 gives (2+1)*10-1 = 29,
             // then +5 by the rule below, so 34.
-            bonusWordNum = ((int)currentWord / BonusWordNumber + 1) * BonusWordNumber - 1;
+            bonusWordNum = (currentWord / BonusWordNumber + 1) * BonusWordNumber - 1;
             }
          }
       else
          {
-         bonusWordNum = ((int)currentWord / BonusWordNumber + 1) * BonusWordNumber - 1;
+         bonusWordNum = (currentWord / BonusWordNumber + 1) * BonusWordNumber - 1;
          }
       }
    else
       {
-      bonusWordNum = ((int)currentWord / BonusWordNumber + 1) * BonusWordNumber - 1;
+      bonusWordNum = (currentWord / BonusWordNumber + 1) * BonusWordNumber - 1;
       }
    // Bonus words never sit on an index whose next number is a multiple of 10. They shift 5
    // forward.
@@ -543,11 +543,11 @@ Common.AF.Instance.Init(isDebug,isSandbox);
          {
          // Centres the word on the anchor, with -45 being half a tile. Example: 5 letters gives
          // (5*90 + 4*4)/2 = 233, minus 45 = 188. Down words add StartYOffset.
-         yShift = (int)-45 + ((int)(initialLength * (tileSize) + (initialLength - 1) * tileGap) / 2);
+         yShift = -45 + ((initialLength * (tileSize) + (initialLength - 1) * tileGap) / 2);
          }
       else
          {
-         xShift = (int)-45 + ((int)((initialLength) * (tileSize) + (initialLength - 1) * tileGap) / 2);
+         xShift = -45 + (((initialLength) * (tileSize) + (initialLength - 1) * tileGap) / 2);
          xShift = -xShift;
          }
 
@@ -704,7 +704,7 @@ Common.AF.Instance.Init(isDebug,isSandbox);
 
          // Unlike the startup formula, this one counts a gap for every letter. Example: 5 letters
          // gives (450+20)/2 - 47 = 188.
-         yShift = (int)-47 + ((int)(jInitLength * (tileSize) + jInitLength * tileGap) / 2);
+         yShift = -47 + ((jInitLength * (tileSize) + jInitLength * tileGap) / 2);
          }
       else
          {
@@ -731,11 +731,11 @@ Common.AF.Instance.Init(isDebug,isSandbox);
 
       if (wordClue2.Down)
          {
-         yShift = yShift - ((int)-45 + ((int)(kInitLength * (tileSize) + (kInitLength - 1) * tileGap) / 2));
+         yShift = yShift - (-45 + ((kInitLength * (tileSize) + (kInitLength - 1) * tileGap) / 2));
          }
       else
          {
-         xShift = xShift - -(int)-45 + ((int)(kInitLength * (tileSize) + (kInitLength - 1) * tileGap) / 2);
+         xShift = xShift - -(int)-45 + ((kInitLength * (tileSize) + (kInitLength - 1) * tileGap) / 2);
          }
 
       yShift = yShift + (int)ReferenceCoordsForBigScroll.y;
@@ -794,10 +794,10 @@ void SetClapperBoardTimerText(uint time)
       }
    else
       {
-      uint remainingTime = (uint)time;
+      uint remainingTime = time;
 
-      uint numMins = (uint)remainingTime / 60;
-      uint numSecs = (uint)remainingTime % 60;
+      uint numMins = remainingTime / 60;
+      uint numSecs = remainingTime % 60;
 
       string numMinsString;
       if (numMins < 10)
@@ -4023,7 +4023,7 @@ void Update () {
             // distance 500 is stretched to 600, so the end is reached once sin(πt) hits about
             // 0.83.
             varDistY += varDistY / 5;
-            varY = (int)(Mathf.Sin((Mathf.PI * (ElapsedTime / totalTime))) * (float)varDistY);
+            varY = (int)(Mathf.Sin((Mathf.PI * (ElapsedTime / totalTime))) * varDistY);
 
             int tempCool = StartPointY - varY;
 
@@ -4062,7 +4062,7 @@ void Update () {
          if (XScrollDone == false)
             {
             varDistX += varDistX / 5;
-            varX = (int)(Mathf.Sin((Mathf.PI * (ElapsedTime / totalTime))) * (float)varDistX);
+            varX = (int)(Mathf.Sin((Mathf.PI * (ElapsedTime / totalTime))) * varDistX);
 
             int tempCool = StartPointX - varX;
 

@@ -72,19 +72,19 @@ public class FacebookCC : MonoBehaviour {
         // Copies string parameters into the object-typed dictionary that FB.LogAppEvent expects.
         foreach (KeyValuePair<string, string> item in eventParams)
         {
-            dict.Add(item.Key, (object)item.Value);
+            dict.Add(item.Key, item.Value);
         }
 
         // Both branches send the last purchased IAP tier as the event value.
         if (String.Compare(eventName, "FE_PURCHASE_MADE") == 0) {
             FB.LogAppEvent (eventName,
-                (float)PlayerProgress.lastPurchasedIAPTier,
+                PlayerProgress.lastPurchasedIAPTier,
                 dict
             );
         }
         else {
             FB.LogAppEvent (eventName,
-                (float)PlayerProgress.lastPurchasedIAPTier,
+                PlayerProgress.lastPurchasedIAPTier,
                 dict
             );
         }

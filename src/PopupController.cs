@@ -115,8 +115,8 @@ public class PopupController : MonoBehaviour {
         int cp = (int)PopupList[PopupIndex - 1];
         PopupIndex--;
         NextPopup = (int)PopupList[PopupIndex - 1];
-        PopupObjects[(int)cp].GetComponent<PopupHandler>().Setup((WhichPopup)cp, false);
-        StartCoroutine(RemovePopup(PopupObjects[(int)cp]));
+        PopupObjects[cp].GetComponent<PopupHandler>().Setup((WhichPopup)cp, false);
+        StartCoroutine(RemovePopup(PopupObjects[cp]));
     }
 
     public void ClosePopup() {

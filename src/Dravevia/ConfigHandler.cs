@@ -103,8 +103,7 @@ namespace Dravevia
 				key = key.ToLower ();
 				string[] keyArray = m_Dictionary [key];
 				// An index past the last value throws. A missing key returns an empty string.
-				string arrayVal = keyArray [index];
-				return arrayVal;
+				return keyArray [index];
 			} else
 			{
 				return string.Empty;
