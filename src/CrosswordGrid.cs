@@ -2024,7 +2024,7 @@ void GetNewWordsBelowCurrent()
          int posY = (int)rtCross.anchoredPosition.y;
 
          //stop once we are below the screen
-         if (posY < -1300)
+         if (posY < -ScreenEnd)
             {
             finished = true;
             continue;
@@ -2096,7 +2096,7 @@ void GetNewWordsBelowCurrent()
          int topY = matchY;
          topY = posY + topY * tileSize + topY * tileGap;
 
-         if (topY < -1300)
+         if (topY < -ScreenEnd)
             {
             finished = true;
             continue;
@@ -2486,7 +2486,7 @@ void RemoveWordsFromBottom()
       CrosswordLetter[] letters = keyValuePair.Value;
       RectTransform rt = letters[0].gameObject.transform as RectTransform;
 
-      if (rt.anchoredPosition.y < -1300)
+      if (rt.anchoredPosition.y < -ScreenEnd)
          {
          for (int F = 0; F < letters.Length; F++)
             {
@@ -4363,7 +4363,7 @@ void DrawBigScrollTiles()
       yShift += (int)ReferenceCoordsForBigScroll.y;
 
       // Words whose start is under the screen are skipped.
-      if (yShift < -1300)
+      if (yShift < -ScreenEnd)
          {
          currentScrollWord++;
          continue;

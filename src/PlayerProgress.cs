@@ -183,7 +183,7 @@ public class PlayerProgress {
         }
 
         forceprefssave = false;
-        NeedtoSave = 0;
+        NeedtoSave = NOSAVENEEDED;
     }
 
     // this only called once at app start up
